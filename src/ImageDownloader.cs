@@ -1,0 +1,238 @@
+using System;
+using System.Text;
+using System.Net.NetworkInformation;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Net;
+using System.Collections.Specialized;
+
+namespace App
+{
+	public sealed class ImageDownloader
+	{
+		public ImageDownloader()
+		{
+			baseUrl="";
+			timeout = 5000;
+			images = new byte[ImageCount][];
+			errorMessage = "";
+			response = null;
+		}
+		
+		public ImageDownloader(string url, ClientConfig config)
+		{
+			baseUrl=url;
+			reporter=config;
+			timeout = 5000;
+			images = new byte[ImageCount][];
+			errorMessage = "";
+			response = null;
+		  }
+
+        private System.Net.WebResponse response;
+        private string baseUrl;	// 基URL。
+		private int timeout;		// 超时
+		private string source;	// 源代码
+		private ClientConfig reporter;	// 窗口
+		public static int ImageCount=8;
+		private byte[][] images;	// 图象
+		private string errorMessage;	// 错误信息
+		private static string codeServiceUrl="http://codes.baidu.com/codes/index/primary/YOUR_CODE_ID";
+		private static string cookieUrl="http://proxy-list.example/";
+
+        public void SetUrl(string url) {
+			baseUrl=url;
+		}//=============== Functions ===============
+		
+        /// <summary>
+        /// The timeout field doubles as the status code: 200 on success, 1000 when images failed,
+        /// 5000 while running or when the lookup failed.
+        /// </summary>
+        public int GetStatus() {
+			return timeout;
+		}
+		
+        public void ResetStatus() {
+			timeout=5000;
+		}
+		
+        public void StartDownload(bool runInline) {
+			if(runInline){
+				FetchAllPages();
+			}else {
+			  Thread message = new Thread(FetchAllPages);
+			  message.Start();
+			}
+		}
+		
+        public Image DecodeImage(int index) {
+			MemoryStream ms = new MemoryStream(images[index].Length);
+			ms.Write(images[index], 0, images[index].Length);
+            ms.Seek(0, SeekOrigin.Begin);	// 必须将光标设置到头，否则无法获得图象。
+			Image img = null;
+			try {
+				img = Image.FromStream(ms);		// 生成图象
+			}catch(Exception){
+				// Bytes that do not decode give null instead of an exception.
+				img=null;
+			}finally{
+			  ms.Close();
+			}
+			return img;
+		}
+
+        public FrameSequence CreateSnapshot() {
+			FrameSequence psn=new FrameSequence();
+			psn.Title=baseUrl;
+			// Only even slots 0, 2, 4 and 6 are ever downloaded, so odd frames are never set here.
+			for( int i=0;i<ImageCount;i+=2 ){	// step=2
+				if( images[i]==null ){
+					psn.Frames[i]=null;
+				}else {
+					psn.Frames[i]=DecodeImage(i);
+				}
+			}
+			psn.Author=source;
+			psn.Kind=reporter;
+			psn.Label="";
+			psn.Description="";
+			psn.Category="";
+			return psn;
+		}
+		
+        public void CloseResponse() {
+			response.Close();
+		}
+		
+		// Thread run
+		public void FetchAllPages() {
+          System.Net.WebResponse response = null;
+          System.Net.HttpWebRequest request = null;
+			
+			string error="";
+			int siz=0;
+			string url;
+			int sn;	// load count
+			const int initsn=0;
+			bool bolget;	// 尝试中标志
+			int usingproxy=0;
+			sn=initsn;
+			bolget=true;
+			timeout=5000;
+			// 读取URL
+			NameValueCollection param=new NameValueCollection();
+			param.Add("url", baseUrl);
+			NameValueCollection cook=new NameValueCollection();	// 只在某些情况下用
+			cook.Add("vw", cookieUrl);
+			while( bolget ){
+				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", baseUrl)), null, null, null, 1==0, reporter, 500);
+				if( response != null ){
+                    System.IO.StreamReader sr = new StreamReader((response.GetResponseStream()), Encoding.Unicode);
+					try {
+						error="";
+						string line;
+						while((line=sr.ReadLine()) !=null){	// 一行一行读取
+							error+=line;
+							// Reading stops at the first line that makes the text end with "<br>".
+							if(error.EndsWith("<br>"))break;
+						}
+					}catch(Exception){}
+					request.Abort();
+					sr.Close();
+					response.Close();
+					
+				}
+				if ((siz=error.IndexOf("<body>"))>=0){
+					timeout=5000;
+					// Takes 120 characters starting 7 before "<body>"; Substring throws if
+					// "<body>" sits within the first 7 characters or fewer than 120 characters
+					// follow.
+					url=error.Substring(siz-7, 120);
+					// The image address starts at "</body>" and ends before "%3D"; source is
+					// whatever follows "%3F" in it.
+					url=url.Substring(url.IndexOf("</body>"));
+					url=url.Substring(0, url.IndexOf("%3D"));
+					source=url.Substring(url.IndexOf("%3F")+3).Trim();
+					sn=initsn;
+					while( bolget ){
+						if(usingproxy<ImageCount){
+							images[usingproxy]=null;
+							response = null;
+							response = MultipartPoster.GetResponseWithHeaders(new Uri(url), null, null, null, reporter, 1==0, 100300);
+							if(response != null) {
+                                System.IO.Stream stream = response.GetResponseStream();
+								int current=0;
+								int dataCountPerRead=0;
+								byte[] buff=new byte[4096];
+								try {
+								  dataCountPerRead = stream.Read (buff, 0, buff.Length);
+								  current += dataCountPerRead;
+								  // Read it one chunk at a time
+								  while(dataCountPerRead > 0) {
+									// Each read appends at offset current in the same 4096-byte
+									// buffer, so an image keeps at most 4096 bytes; once the
+									// buffer is full the count asked for is 0, Read returns 0 and
+									// the loop ends.
+									dataCountPerRead = stream.Read(buff, current, buff.Length - current);
+									current += dataCountPerRead;
+								  }
+								} catch (Exception) {}
+                                if (current > 0) {
+                                    images[usingproxy] = new byte[current];
+                                    Array.Copy(buff, 0, images[usingproxy], 0, current);
+                                    buff = null;
+                                }
+								stream.Close();
+								response.Close();
+							}
+							if( images[usingproxy]!=null && images[usingproxy].Length>0 ){
+								// OK，退出循环
+								usingproxy+=2;
+							}else if(sn<30){	// 代理链接失败
+								sn+=1;
+								bolget=true;
+								System.Threading.Thread.Sleep(10000);
+							}else {
+								bolget=1==0;	// 退出
+								// Six or more means slots 0, 2 and 4 arrived, which still counts
+								// as success.
+								if( usingproxy>=6 ){
+									// OK
+									timeout=200;
+								}else {
+                                    errorMessage = "加载代理文件失败。请检查网络或防火墙。";
+									timeout=1000;
+								}
+							}
+						}else {	// 退出循环
+							bolget=1==0;
+							timeout=200;	// 退出超时询问
+						}
+					}
+				}else if(sn<30){
+					sn+=1;
+					bolget=true;
+					System.Threading.Thread.Sleep(10000);
+				}else {
+					bolget=1==0;	// 退出
+					errorMessage = "查找代理出错。请检查网络或防火墙。";
+					timeout=5000;
+				}
+			}
+		}
+		
+		/* 从URL抓HTML代码
+		 * 原本作为函数处理，不过第二次只跑一遍
+		 */
+		private string GetByUrl(){
+            System.IO.StreamReader sr = new StreamReader((response.GetResponseStream()), Encoding.Unicode);
+			return sr.ReadToEnd();
+		}
+		
+		public string GetErrorMessage() {
+			return errorMessage;
+		}
+	}//end class
+}
