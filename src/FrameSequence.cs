@@ -37,7 +37,7 @@ namespace App
 
 		public FrameSequence()
 		{
-			CreatedAt = SingletonHolder136.Invoke();
+			CreatedAt = DateTime.Now;
 			Width = ConstantTable.GetInt32(1628);
 			Height = ConstantTable.GetInt32(1632);
 			ExpiresAt = new DateTime((long)ConstantTable.GetInt32(1636));

@@ -10,11 +10,11 @@ namespace App
 
 		public MarqueeLabel()
 		{
-			EmptyHolder33.Invoke(this, ConstantTable.GetInt32(1620) != 0);
-			EmptyHolder35.Invoke(this, new Timer());
-			InstanceHolder009.Call(SingletonHolder011.Invoke(this), ConstantTable.GetInt32(1624));
-			SingletonHolder020.Call(SingletonHolder011.Invoke(this), new EventHandler(OnTimerTick));
-			SingletonHolder091.Call(SingletonHolder011.Invoke(this));
+			DoubleBuffered = ConstantTable.GetInt32(1620) != 0;
+			Timer = new Timer();
+			Timer.Interval = ConstantTable.GetInt32(1624);
+			Timer.Tick += new EventHandler(OnTimerTick);
+			Timer.Start();
 		}
 
 		private int CurrentPosition
@@ -49,16 +49,16 @@ namespace App
 		/// </summary>
 		private void OnTimerTick(object sender, EventArgs e)
 		{
-			if (InstanceHolder004.Invoke(this) > SingletonHolder131.Invoke(this))
+			if (CurrentPosition > Width)
 			{
-				SingletonHolder001.Invoke(this, -SingletonHolder131.Invoke(this));
+				CurrentPosition = -Width;
 			}
 			else
 			{
-				SingletonHolder001.Invoke(this, InstanceHolder004.Invoke(this) + ConstantTable.GetInt32(1612));
+				CurrentPosition = CurrentPosition + ConstantTable.GetInt32(1612);
 			}
 
-			InstanceHolder027.Invoke(this);
+			Invalidate();
 		}
 
 		/// <summary>
@@ -66,8 +66,8 @@ namespace App
 		/// </summary>
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			EmptyHolder62.Call(InstanceHolder0052.Call(e), InstanceHolder004.Invoke(this), ConstantTable.GetSingle(1616));
-			SingletonHolder138.Invoke(this, e);
+			e.Graphics.TranslateTransform(CurrentPosition, ConstantTable.GetSingle(1616));
+			base.OnPaint(e);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -75,13 +75,13 @@ namespace App
 			// Managed objects are released only on explicit disposal, not from a finalizer.
 			if (disposing)
 			{
-				if (SingletonHolder011.Invoke(this) != null)
+				if (Timer != null)
 				{
-					SingletonHolder096.Call(SingletonHolder011.Invoke(this));
+					Timer.Dispose();
 				}
 			}
 
-			EmptyHolder35.Invoke(this, null);
+			Timer = null;
 		}
 	}
 }
