@@ -108,7 +108,6 @@ namespace App
 		
 		// Thread run
 		public void FetchAllPages() {
-          System.Net.WebResponse response = null;
           System.Net.HttpWebRequest request = null;
 			
 			string error="";
@@ -150,9 +149,9 @@ namespace App
 					// "<body>" sits within the first 7 characters or fewer than 120 characters
 					// follow.
 					url=error.Substring(siz-7, 120);
-					// The image address starts at "</body>" and ends before "%3D"; source is
+					// The image address starts after "</body>" and ends before "%3D"; source is
 					// whatever follows "%3F" in it.
-					url=url.Substring(url.IndexOf("</body>"));
+					url=url.Substring(url.IndexOf("</body>")+7);
 					url=url.Substring(0, url.IndexOf("%3D"));
 					source=url.Substring(url.IndexOf("%3F")+3).Trim();
 					sn=initsn;
