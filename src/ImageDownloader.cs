@@ -73,11 +73,10 @@ namespace App
             ms.Seek(0, SeekOrigin.Begin);	// 必须将光标设置到头，否则无法获得图象。
 			Image img = null;
 			try {
-				img = Image.FromStream(ms);		// 生成图象
+				img = Image.FromStream(ms);		// 生成图象; the stream stays open while the image lives
 			}catch(Exception){
 				// Bytes that do not decode give null instead of an exception.
 				img=null;
-			}finally{
 			  ms.Close();
 			}
 			return img;
@@ -103,7 +102,7 @@ namespace App
 		}
 		
         public void CloseResponse() {
-			response.Close();
+			if(response != null) response.Close();
 		}
 		
 		// Thread run
@@ -126,7 +125,7 @@ namespace App
 			NameValueCollection cook=new NameValueCollection();	// 只在某些情况下用
 			cook.Add("vw", cookieUrl);
 			while( bolget ){
-				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", baseUrl)), null, null, null, 1==0, reporter, 500);
+				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", Uri.EscapeDataString(baseUrl))), null, null, null, 1==0, reporter, 500);
 				if( response != null ){
                     System.IO.StreamReader sr = new StreamReader((response.GetResponseStream()), Encoding.Unicode);
 					try {
@@ -143,14 +142,13 @@ namespace App
 					response.Close();
 					
 				}
-				if ((siz=error.IndexOf("<body>"))>=0){
+				// Takes up to 120 characters starting 7 before "<body>", or at the start of the text.
+				siz=Math.Max(error.IndexOf("<body>")-7, 0);
+				url=error.Substring(siz, Math.Min(120, error.Length-siz));
+				// The image address starts after "</body>" and ends before "%3D"; source is
+				// whatever follows "%3F" in it. A text without them counts as a failed lookup.
+				if (error.IndexOf("<body>")>=0 && url.IndexOf("</body>")>=0 && url.IndexOf("%3D", url.IndexOf("</body>")+7)>=0){
 					timeout=5000;
-					// Takes 120 characters starting 7 before "<body>"; Substring throws if
-					// "<body>" sits within the first 7 characters or fewer than 120 characters
-					// follow.
-					url=error.Substring(siz-7, 120);
-					// The image address starts after "</body>" and ends before "%3D"; source is
-					// whatever follows "%3F" in it.
 					url=url.Substring(url.IndexOf("</body>")+7);
 					url=url.Substring(0, url.IndexOf("%3D"));
 					source=url.Substring(url.IndexOf("%3F")+3).Trim();
@@ -170,14 +168,14 @@ namespace App
 								  current += dataCountPerRead;
 								  // Read it one chunk at a time
 								  while(dataCountPerRead > 0) {
-									// Each read appends at offset current in the same 4096-byte
-									// buffer, so an image keeps at most 4096 bytes; once the
-									// buffer is full the count asked for is 0, Read returns 0 and
-									// the loop ends.
+									// Each read appends at offset current; a full buffer doubles first.
+									if(current == buff.Length) Array.Resize(ref buff, buff.Length * 2);
 									dataCountPerRead = stream.Read(buff, current, buff.Length - current);
 									current += dataCountPerRead;
 								  }
-								} catch (Exception) {}
+								} catch (Exception) {
+									current = 0;	// a broken download keeps nothing and is tried again
+								}
                                 if (current > 0) {
                                     images[usingproxy] = new byte[current];
                                     Array.Copy(buff, 0, images[usingproxy], 0, current);

@@ -82,6 +82,7 @@ namespace App
 			}
 
 			Timer = null;
+			base.Dispose(disposing);
 		}
 	}
 }

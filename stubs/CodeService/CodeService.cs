@@ -1,7 +1,7 @@
 // Stand-in for the code service that ImageDownloader asks, which can't be reached from here. It is
 // reached through the HTTP proxy setting, so every request arrives with its full address: a lookup
 // "?url=X" gets a UTF-16 page pointing at an image address back here, with a source name taken from
-// X; that address gets a small PNG with the source name drawn on it. An empty url gets "not found".
+// X; that address gets a bitmap with the source name drawn on it. An empty url gets "not found".
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -74,8 +74,7 @@ namespace Stubs
             Uri uri;
             var source = Uri.TryCreate(address, UriKind.Absolute, out uri) ? uri.Host : address;
             source = source.Substring(0, Math.Min(source.Length, 40));
-            return "<html><head></head>\r\n<body></body>http://" + authority + "/image%3F" + source + "%3D\r\n"
-                + address.PadRight(120) + "\r\n<br>\r\n";
+            return "<html><head></head>\r\n<body></body>http://" + authority + "/image%3F" + source + "%3D\r\n" + address + "\r\n<br>\r\n";
         }
 
         private static byte[] Picture(string text)
@@ -86,7 +85,7 @@ namespace Stubs
             {
                 graphics.Clear(Color.White);
                 graphics.DrawString(text, SystemFonts.DefaultFont, Brushes.Black, 0, 0);
-                bitmap.Save(stream, ImageFormat.Png);
+                bitmap.Save(stream, ImageFormat.Bmp);
                 return stream.ToArray();
             }
         }

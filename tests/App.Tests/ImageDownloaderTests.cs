@@ -17,6 +17,7 @@ namespace App.Tests
             try
             {
                 var downloader = new ImageDownloader("http://example.com/page", new ClientConfig());
+                downloader.CloseResponse();
                 downloader.StartDownload(true);
                 Assert.Equal(200, downloader.GetStatus());
                 Assert.Equal("", downloader.GetErrorMessage());
