@@ -2,29 +2,27 @@ namespace App {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using O = System.Object;
-    using F = System.Windows.Forms.Form;
 
-    public sealed class TextInputDialog : F {
+    public sealed class TextInputDialog : Form {
         public string LeftColumn;
         public string RightColumn;
 
         private System.ComponentModel.IContainer components;
         Label lbl;
-        TextBox PDT;
+        TextBox dataTextBox;
         Button PBOK;
         Button PBCANCEL;
 
         public TextInputDialog() {
             InitializeComponent(); }
 
-        void btnok_Click(O sender, EventArgs e) {
+        void btnok_Click(object sender, EventArgs e) {
 
-            var r = "";
-            var e2 = "";
+            var left = "";
+            var right = "";
             string line;
 
-            var sr = new System.IO.StringReader(PDT.Text);
+            var sr = new System.IO.StringReader(dataTextBox.Text);
 
             while ((line = sr.ReadLine()) != null) {
 
@@ -32,17 +30,17 @@ namespace App {
 
                 // Splits at every colon and drops empty pieces. Only the first two pieces are
                 // used, so "a:b:c" yields "a" and "b".
-                var cs = line.Split(@":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                if (cs.Length > 1) {
+                var parts = line.Split(@":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length > 1) {
                     // Lines with fewer than two pieces add nothing. Each kept part ends with ": ",
                     // so "x: y" gives "x: " and "y: ".
-                    r = string.Concat(r, cs[0].Trim(), ": ");
-                    e2 = string.Concat(e2, cs[1].Trim(), ": ");
+                    left = string.Concat(left, parts[0].Trim(), ": ");
+                    right = string.Concat(right, parts[1].Trim(), ": ");
                 }
             }
 
-            LeftColumn = r;
-            RightColumn = e2;
+            LeftColumn = left;
+            RightColumn = right;
 
             DialogResult = DialogResult.OK;
             Close(); }
@@ -50,7 +48,7 @@ namespace App {
         /// <summary>
         /// Both result fields are left unset.
         /// </summary>
-        void btncancel_Click(O sender, EventArgs e) {
+        void btncancel_Click(object sender, EventArgs e) {
             Close(); }
 
         protected override void Dispose(bool disposing) {
@@ -61,7 +59,7 @@ namespace App {
 
         private void InitializeComponent() {
             lbl = new Label();
-            PDT = new TextBox();
+            dataTextBox = new TextBox();
             PBOK = new Button();
             PBCANCEL = new Button();
 
@@ -72,23 +70,23 @@ namespace App {
             lbl.Size = new Size(59, 14);
             lbl.Text = "Package:";
 
-            PDT.BorderStyle = BorderStyle.FixedSingle;
-            PDT.Location = new Point(14, 32);
-            PDT.Multiline = true;
-            PDT.ScrollBars = ScrollBars.Vertical;
-            PDT.Size = new Size(466, 159);
+            dataTextBox.BorderStyle = BorderStyle.FixedSingle;
+            dataTextBox.Location = new Point(14, 32);
+            dataTextBox.Multiline = true;
+            dataTextBox.ScrollBars = ScrollBars.Vertical;
+            dataTextBox.Size = new Size(466, 159);
 
             PBOK.FlatStyle = FlatStyle.Flat;
             PBOK.Location = new Point(324, 197);
             PBOK.Size = new Size(76, 23);
             PBOK.Text = "OK";
-            PBOK.Click += (a, b) => btnok_Click(a, b);
+            PBOK.Click += btnok_Click;
 
             PBCANCEL.FlatStyle = FlatStyle.Flat;
             PBCANCEL.Location = new Point(404, 197);
             PBCANCEL.Size = new Size(76, 23);
             PBCANCEL.Text = "Cancel";
-            PBCANCEL.Click += (a, b) => btncancel_Click(a, b);
+            PBCANCEL.Click += btncancel_Click;
 
             AutoScaleDimensions = new SizeF(6, 13);
             AutoScaleMode = AutoScaleMode.Font;
@@ -96,7 +94,7 @@ namespace App {
 
             Controls.Add(PBCANCEL);
             Controls.Add(PBOK);
-            Controls.Add(PDT);
+            Controls.Add(dataTextBox);
             Controls.Add(lbl);
 
             FormBorderStyle = FormBorderStyle.FixedDialog;
