@@ -44,7 +44,7 @@ namespace App
 
         public void SetUrl(string url) {
 			baseUrl=url;
-		}//=============== Functions ===============
+		}
 		
         /// <summary>
         /// The timeout field doubles as the status code: 200 on success, 1000 when images failed,
@@ -125,9 +125,9 @@ namespace App
 			NameValueCollection cook=new NameValueCollection();	// 只在某些情况下用
 			cook.Add("vw", cookieUrl);
 			while( bolget ){
-				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", Uri.EscapeDataString(baseUrl))), null, null, null, 1==0, reporter, 500);
+				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", Uri.EscapeDataString(baseUrl))), null, null, null, false, reporter, 500);
 				if( response != null ){
-                    System.IO.StreamReader sr = new StreamReader((response.GetResponseStream()), Encoding.Unicode);
+                    System.IO.StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Unicode);
 					try {
 						error="";
 						string line;
@@ -156,8 +156,7 @@ namespace App
 					while( bolget ){
 						if(usingproxy<ImageCount){
 							images[usingproxy]=null;
-							response = null;
-							response = MultipartPoster.GetResponseWithHeaders(new Uri(url), null, null, null, reporter, 1==0, 100300);
+							response = MultipartPoster.GetResponseWithHeaders(new Uri(url), null, null, null, reporter, false, 100300);
 							if(response != null) {
                                 System.IO.Stream stream = response.GetResponseStream();
 								int current=0;
@@ -192,7 +191,7 @@ namespace App
 								bolget=true;
 								System.Threading.Thread.Sleep(10000);
 							}else {
-								bolget=1==0;	// 退出
+								bolget=false;	// 退出
 								// Six or more means slots 0, 2 and 4 arrived, which still counts
 								// as success.
 								if( usingproxy>=6 ){
@@ -204,7 +203,7 @@ namespace App
 								}
 							}
 						}else {	// 退出循环
-							bolget=1==0;
+							bolget=false;
 							timeout=200;	// 退出超时询问
 						}
 					}
@@ -213,7 +212,7 @@ namespace App
 					bolget=true;
 					System.Threading.Thread.Sleep(10000);
 				}else {
-					bolget=1==0;	// 退出
+					bolget=false;	// 退出
 					errorMessage = "查找代理出错。请检查网络或防火墙。";
 					timeout=5000;
 				}
@@ -224,7 +223,7 @@ namespace App
 		 * 原本作为函数处理，不过第二次只跑一遍
 		 */
 		private string GetByUrl(){
-            System.IO.StreamReader sr = new StreamReader((response.GetResponseStream()), Encoding.Unicode);
+            System.IO.StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Unicode);
 			return sr.ReadToEnd();
 		}
 		
