@@ -15,7 +15,7 @@ namespace App
 		public ImageDownloader()
 		{
 			baseUrl="";
-			timeout = 5000;
+			status = 5000;
 			images = new byte[ImageCount][];
 			errorMessage = "";
 			response = null;
@@ -24,8 +24,8 @@ namespace App
 		public ImageDownloader(string url, ClientConfig config)
 		{
 			baseUrl=url;
-			reporter=config;
-			timeout = 5000;
+			clientConfig=config;
+			status = 5000;
 			images = new byte[ImageCount][];
 			errorMessage = "";
 			response = null;
@@ -33,9 +33,9 @@ namespace App
 
         private System.Net.WebResponse response;
         private string baseUrl;	// 基URL。
-		private int timeout;		// 超时
+		private int status;
 		private string source;	// 源代码
-		private ClientConfig reporter;	// 窗口
+		private ClientConfig clientConfig;
 		public static int ImageCount=8;
 		private byte[][] images;	// 图象
 		private string errorMessage;	// 错误信息
@@ -47,23 +47,23 @@ namespace App
 		}
 		
         /// <summary>
-        /// The timeout field doubles as the status code: 200 on success, 1000 when images failed,
+        /// The status field holds the status code: 200 on success, 1000 when images failed,
         /// 5000 while running or when the lookup failed.
         /// </summary>
         public int GetStatus() {
-			return timeout;
+			return status;
 		}
 		
         public void ResetStatus() {
-			timeout=5000;
+			status=5000;
 		}
 		
         public void StartDownload(bool runInline) {
 			if(runInline){
 				FetchAllPages();
 			}else {
-			  Thread message = new Thread(FetchAllPages);
-			  message.Start();
+			  Thread thread = new Thread(FetchAllPages);
+			  thread.Start();
 			}
 		}
 		
@@ -83,22 +83,22 @@ namespace App
 		}
 
         public FrameSequence CreateSnapshot() {
-			FrameSequence psn=new FrameSequence();
-			psn.Title=baseUrl;
+			FrameSequence sequence=new FrameSequence();
+			sequence.Title=baseUrl;
 			// Only even slots 0, 2, 4 and 6 are ever downloaded, so odd frames are never set here.
 			for( int i=0;i<ImageCount;i+=2 ){	// step=2
 				if( images[i]==null ){
-					psn.Frames[i]=null;
+					sequence.Frames[i]=null;
 				}else {
-					psn.Frames[i]=DecodeImage(i);
+					sequence.Frames[i]=DecodeImage(i);
 				}
 			}
-			psn.Author=source;
-			psn.Kind=reporter;
-			psn.Label="";
-			psn.Description="";
-			psn.Category="";
-			return psn;
+			sequence.Author=source;
+			sequence.Kind=clientConfig;
+			sequence.Label="";
+			sequence.Description="";
+			sequence.Category="";
+			return sequence;
 		}
 		
         public void CloseResponse() {
@@ -109,32 +109,32 @@ namespace App
 		public void FetchAllPages() {
           System.Net.HttpWebRequest request = null;
 			
-			string error="";
-			int siz=0;
+			string page="";
+			int start=0;
 			string url;
-			int sn;	// load count
-			const int initsn=0;
-			bool bolget;	// 尝试中标志
-			int usingproxy=0;
-			sn=initsn;
-			bolget=true;
-			timeout=5000;
+			int retries;
+			const int initialRetries=0;
+			bool trying;	// 尝试中标志
+			int imageIndex=0;
+			retries=initialRetries;
+			trying=true;
+			status=5000;
 			// 读取URL
 			NameValueCollection param=new NameValueCollection();
 			param.Add("url", baseUrl);
 			NameValueCollection cook=new NameValueCollection();	// 只在某些情况下用
 			cook.Add("vw", cookieUrl);
-			while( bolget ){
-				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", Uri.EscapeDataString(baseUrl))), null, null, null, false, reporter, 500);
+			while( trying ){
+				response = MultipartPoster.GetResponseAndRequest(out request, new Uri(string.Concat(codeServiceUrl, "?url=", Uri.EscapeDataString(baseUrl))), null, null, null, false, clientConfig, 500);
 				if( response != null ){
                     System.IO.StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.Unicode);
 					try {
-						error="";
+						page="";
 						string line;
 						while((line=sr.ReadLine()) !=null){	// 一行一行读取
-							error+=line;
+							page+=line;
 							// Reading stops at the first line that makes the text end with "<br>".
-							if(error.EndsWith("<br>"))break;
+							if(page.EndsWith("<br>"))break;
 						}
 					}catch(Exception){}
 					request.Abort();
@@ -143,20 +143,20 @@ namespace App
 					
 				}
 				// Takes up to 120 characters starting 7 before "<body>", or at the start of the text.
-				siz=Math.Max(error.IndexOf("<body>")-7, 0);
-				url=error.Substring(siz, Math.Min(120, error.Length-siz));
+				start=Math.Max(page.IndexOf("<body>")-7, 0);
+				url=page.Substring(start, Math.Min(120, page.Length-start));
 				// The image address starts after "</body>" and ends before "%3D"; source is
 				// whatever follows "%3F" in it. A text without them counts as a failed lookup.
-				if (error.IndexOf("<body>")>=0 && url.IndexOf("</body>")>=0 && url.IndexOf("%3D", url.IndexOf("</body>")+7)>=0){
-					timeout=5000;
+				if (page.IndexOf("<body>")>=0 && url.IndexOf("</body>")>=0 && url.IndexOf("%3D", url.IndexOf("</body>")+7)>=0){
+					status=5000;
 					url=url.Substring(url.IndexOf("</body>")+7);
 					url=url.Substring(0, url.IndexOf("%3D"));
 					source=url.Substring(url.IndexOf("%3F")+3).Trim();
-					sn=initsn;
-					while( bolget ){
-						if(usingproxy<ImageCount){
-							images[usingproxy]=null;
-							response = MultipartPoster.GetResponseWithHeaders(new Uri(url), null, null, null, reporter, false, 100300);
+					retries=initialRetries;
+					while( trying ){
+						if(imageIndex<ImageCount){
+							images[imageIndex]=null;
+							response = MultipartPoster.GetResponseWithHeaders(new Uri(url), null, null, null, clientConfig, false, 100300);
 							if(response != null) {
                                 System.IO.Stream stream = response.GetResponseStream();
 								int current=0;
@@ -176,45 +176,45 @@ namespace App
 									current = 0;	// a broken download keeps nothing and is tried again
 								}
                                 if (current > 0) {
-                                    images[usingproxy] = new byte[current];
-                                    Array.Copy(buff, 0, images[usingproxy], 0, current);
+                                    images[imageIndex] = new byte[current];
+                                    Array.Copy(buff, 0, images[imageIndex], 0, current);
                                     buff = null;
                                 }
 								stream.Close();
 								response.Close();
 							}
-							if( images[usingproxy]!=null && images[usingproxy].Length>0 ){
+							if( images[imageIndex]!=null && images[imageIndex].Length>0 ){
 								// OK，退出循环
-								usingproxy+=2;
-							}else if(sn<30){	// 代理链接失败
-								sn+=1;
-								bolget=true;
+								imageIndex+=2;
+							}else if(retries<30){	// 代理链接失败
+								retries+=1;
+								trying=true;
 								System.Threading.Thread.Sleep(10000);
 							}else {
-								bolget=false;	// 退出
+								trying=false;	// 退出
 								// Six or more means slots 0, 2 and 4 arrived, which still counts
 								// as success.
-								if( usingproxy>=6 ){
+								if( imageIndex>=6 ){
 									// OK
-									timeout=200;
+									status=200;
 								}else {
                                     errorMessage = "加载代理文件失败。请检查网络或防火墙。";
-									timeout=1000;
+									status=1000;
 								}
 							}
 						}else {	// 退出循环
-							bolget=false;
-							timeout=200;	// 退出超时询问
+							trying=false;
+							status=200;	// 退出超时询问
 						}
 					}
-				}else if(sn<30){
-					sn+=1;
-					bolget=true;
+				}else if(retries<30){
+					retries+=1;
+					trying=true;
 					System.Threading.Thread.Sleep(10000);
 				}else {
-					bolget=false;	// 退出
+					trying=false;	// 退出
 					errorMessage = "查找代理出错。请检查网络或防火墙。";
-					timeout=5000;
+					status=5000;
 				}
 			}
 		}
