@@ -20,7 +20,7 @@ namespace App
         /// list throws.
         /// </summary>
         public FrameSequence First() { lock (entries) { var result = entries[ConstantTable.Get(7120)]; entries.RemoveAt(ConstantTable.Get(7124)); return result; } }
-        public FrameSequence Last() { lock (entries) { var result = entries[entries.Count - ConstantTable.Get(7132)]; return result; } }
+        public FrameSequence Last() { lock (entries) { return entries[entries.Count - ConstantTable.Get(7132)]; } }
         /// <summary>
         /// Out-of-range indexes give null instead of throwing.
         /// </summary>
